@@ -160,7 +160,11 @@ public class Levelcomplete : MonoBehaviour {
 					google.guiTexture.texture=GsignedIn;
 				}
 			}
+			void OnEnable() {
+				GSConfig.authenticationSucceededEvent += authenticationSucceededEvent;
+			}
 			void OnDisable() {
+				GSConfig.authenticationSucceededEvent -= authenticationSucceededEvent;
 			}
 			void Update(){
 				checklogin();
