@@ -33,7 +33,6 @@ public class Store : MonoBehaviour {
 	int nextlevel;
 	bool mgamesclicked=false;
 	private void Start () {
-		this.checkLocks();
 		const string key = @"YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 		const string sku1 = "com.norvatec.roaddriver3duphill.noads";
         const string sku2 = "com.norvatec.roaddriver3duphill.unlockalltrucks";
@@ -74,6 +73,7 @@ public class Store : MonoBehaviour {
 		
 		lockTex3= GameObject.Find("lock3").guiTexture;
 		lockTex3.pixelInset = menu.scaledRect (0, 0, lockTex3.gameObject.guiTexture.pixelInset.width, lockTex3.gameObject.guiTexture.pixelInset.height);
+		this.checkLocks();
 		
 		
 		iTween.FadeTo(background.gameObject,iTween.Hash("alpha", 1.0f ,"time", 0.5f, "delay", 0.0f, "easetype", "easeincubic"));
@@ -97,8 +97,19 @@ public class Store : MonoBehaviour {
 			MovementControl(Input.mousePosition);
 		}	
 	}
+	private void OnEnable ()
+	{
+		GoogleIAB.purchaseSucceededEvent += purchaseSucceededEvent;
+		GoogleIAB.purchaseFailedEvent += purchaseFailedEvent;
+		GoogleIAB.queryInventorySucceededEvent += queryInventorySucceededEvent;
+		GoogleIAB.queryInventoryFailedEvent += queryInventoryFailedEvent;
+	}
 	private void OnDisable ()
 	{
+		GoogleIAB.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIAB.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIAB.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIAB.queryInventoryFailedEvent -= queryInventoryFailedEvent;
 	}
 	
 	
